@@ -7,6 +7,7 @@ using Android.Net;
 
 namespace CALLANIX.UI
 {
+	[ContentProvider(new string[] { "callanix.ui.search" })]
 	public class LexContentProvider : ContentProvider
 	{
 		public static readonly string ProviderName;

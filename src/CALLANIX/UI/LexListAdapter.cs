@@ -55,14 +55,13 @@ namespace CALLANIX.UI
 		}
 
 		/// <summary>
-		/// Picks the first section whose start is after the position, so it returns the section
-		/// following the one holding the position, and 0 for positions in the last section.
+		/// Picks the last section whose start is at or before the position, the one holding it.
 		/// </summary>
 		public int GetSectionForPosition(int position)
 		{
 			int section = 0;
 			for (int i = 0; i < dataSource.GroupKeys.Count; i++)
-				if (GetPositionForSection(i) > position && section <= position) { section = i; break; }
+				if (GetPositionForSection(i) <= position) section = i;
 			return section;
 		}
 

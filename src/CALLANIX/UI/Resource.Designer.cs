@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+[assembly: global::Android.Runtime.ResourceDesignerAttribute("CALLANIX.UI.Resource", IsApplication=true)]
+
 namespace CALLANIX.UI {
 	
 	
@@ -62,6 +64,9 @@ namespace CALLANIX.UI {
 		public partial class Drawable
 		{
 			
+			// aapt resource value: 0x7f020016
+			public const int Book = 2130837526;
+			
 			// aapt resource value: 0x7f020000
 			public const int btn_back = 2130837504;
 			
@@ -92,6 +97,9 @@ namespace CALLANIX.UI {
 			// aapt resource value: 0x7f020009
 			public const int btn_home = 2130837513;
 			
+			// aapt resource value: 0x7f020017
+			public const int Favorite = 2130837527;
+			
 			// aapt resource value: 0x7f02000a
 			public const int ic_launcher = 2130837514;
 			
@@ -121,6 +129,9 @@ namespace CALLANIX.UI {
 			
 			// aapt resource value: 0x7f020013
 			public const int ic_menu_star = 2130837523;
+			
+			// aapt resource value: 0x7f020018
+			public const int Info = 2130837528;
 			
 			// aapt resource value: 0x7f020014
 			public const int rounded_corners = 2130837524;
@@ -153,6 +164,9 @@ namespace CALLANIX.UI {
 			// aapt resource value: 0x7f09000c
 			public const int homeButtonRight = 2131296268;
 			
+			// aapt resource value: 0x7f090011
+			public const int icon = 2131296273;
+			
 			// aapt resource value: 0x7f09000a
 			public const int image = 2131296266;
 			
@@ -162,8 +176,26 @@ namespace CALLANIX.UI {
 			// aapt resource value: 0x7f090004
 			public const int linearLayout1 = 2131296260;
 			
+			// aapt resource value: 0x7f090010
+			public const int list = 2131296272;
+			
 			// aapt resource value: 0x7f090003
 			public const int listView = 2131296259;
+			
+			// aapt resource value: 0x7f090015
+			public const int mainMenuFavorites = 2131296277;
+			
+			// aapt resource value: 0x7f090016
+			public const int mainMenuInfo = 2131296278;
+			
+			// aapt resource value: 0x7f090013
+			public const int mainMenuOverview = 2131296275;
+			
+			// aapt resource value: 0x7f090014
+			public const int mainMenuSearch = 2131296276;
+			
+			// aapt resource value: 0x7f090012
+			public const int menuHome = 2131296274;
 			
 			// aapt resource value: 0x7f09000e
 			public const int search = 2131296270;
@@ -202,11 +234,26 @@ namespace CALLANIX.UI {
 		public partial class Layout
 		{
 			
+			// aapt resource value: 0x7f03000f
+			public const int AboutActivity = 2130903055;
+			
 			// aapt resource value: 0x7f030000
 			public const int Ad = 2130903040;
 			
+			// aapt resource value: 0x7f03000c
+			public const int ChooserItem = 2130903052;
+			
+			// aapt resource value: 0x7f03000d
+			public const int ChooserItem2 = 2130903053;
+			
+			// aapt resource value: 0x7f03000b
+			public const int GenericList = 2130903051;
+			
 			// aapt resource value: 0x7f030001
 			public const int Home = 2130903041;
+			
+			// aapt resource value: 0x7f03000e
+			public const int HomeItem = 2130903054;
 			
 			// aapt resource value: 0x7f030002
 			public const int lex_list_item = 2130903042;
@@ -232,6 +279,9 @@ namespace CALLANIX.UI {
 			// aapt resource value: 0x7f030009
 			public const int WebView = 2130903049;
 			
+			// aapt resource value: 0x7f030010
+			public const int WebViewActivity = 2130903056;
+			
 			// aapt resource value: 0x7f03000a
 			public const int WebViewWithTitleBar = 2130903050;
 			
@@ -251,6 +301,9 @@ namespace CALLANIX.UI {
 			// aapt resource value: 0x7f080000
 			public const int main = 2131230720;
 			
+			// aapt resource value: 0x7f080001
+			public const int mainMenu = 2131230721;
+			
 			static Menu()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -267,8 +320,14 @@ namespace CALLANIX.UI {
 			// aapt resource value: 0x7f060000
 			public const int app_name = 2131099648;
 			
+			// aapt resource value: 0x7f060003
+			public const int AppTitle = 2131099651;
+			
 			// aapt resource value: 0x7f060002
 			public const int delete_entry = 2131099650;
+			
+			// aapt resource value: 0x7f060004
+			public const int favoritesItemMenuDelete = 2131099652;
 			
 			// aapt resource value: 0x7f060001
 			public const int search_hint = 2131099649;
