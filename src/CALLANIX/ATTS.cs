@@ -76,6 +76,10 @@ namespace CALLANIX
                         // non-numeric line or an index past the last grid row throws and is
                         // reported by the catch below. Only this first line is read here.
                         Globals.SeletedRow = Int32.Parse(readtext.ReadLine());
+                        // Mono selects the first row again when the grid gets its handle and
+                        // when the form's binding context reaches it, so both come first here.
+                        DataGridView.BindingContext = new BindingContext();
+                        _ = DataGridView.Handle;
                         DataGridView.ClearSelection();
                         DataGridView.Rows[Globals.SeletedRow].Selected = true;
                         DataGridView.FirstDisplayedScrollingRowIndex = Globals.SeletedRow;
@@ -423,6 +427,12 @@ namespace CALLANIX
         {
             try
             {
+                // Mono raises CellClick before it moves the selection to the clicked row.
+                if (e.RowIndex >= 0)
+                {
+                    DataGridView.ClearSelection();
+                    DataGridView.Rows[e.RowIndex].Selected = true;
+                }
                 Globals.SelectedVoice = DataGridView.SelectedRows[0].Cells[3].Value.ToString();
                 labeltexttocovert.Text = "Write Text to Convert - " + DataGridView.SelectedRows[0].Cells[0].Value.ToString() + ", "
                     + DataGridView.SelectedRows[0].Cells[1].Value.ToString() + ", " + DataGridView.SelectedRows[0].Cells[2].Value.ToString();
