@@ -21,6 +21,8 @@ public class AttsTests : IDisposable
     public AttsTests()
     {
         Directory.CreateDirectory(dir + "/data");
+        // Mono's file dialogs fall back to the desktop folder and refuse to open without it.
+        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
         File.WriteAllText(dir + "/data/voicelist.csv", "Spanish (Mexico),Female,Dalia,es-MX-DaliaNeural,General\n"
             + "English (United States),Female,Jenny,en-US-JennyNeural,Chat,Cheerful\n");
         // aplay's sound goes to played.wav.
