@@ -47,7 +47,7 @@ namespace Espeak
         }
 
         /// <summary>
-        /// Speaks text into WAV bytes (22050 Hz mono 16-bit). voice is an espeak-ng -v identifier,
+        /// Speaks text into WAV bytes (22050 Hz mono 16-bit, 44-byte header with the true sizes). voice is an espeak-ng -v identifier,
         /// speed words per minute (espeak-ng's default is 175), amplitude 0..200 (default 100).
         /// </summary>
         public static byte[] Synthesize(string text, string voice = null, int speed = 175, int amplitude = 100)
@@ -57,9 +57,13 @@ namespace Espeak
             args.Add("--");
             args.Add(text ?? "");
             var result = Run("espeak-ng", args, null);
-            if (result.Item1.Length == 0)
+            var wav = result.Item1;
+            if (wav.Length == 0)
                 throw new InvalidOperationException("espeak-ng failed: " + result.Item3.Trim());
-            return result.Item1;
+            // espeak-ng streams with open-ended sizes; a finished WAV carries its real ones.
+            BitConverter.GetBytes(wav.Length - 8).CopyTo(wav, 4);
+            BitConverter.GetBytes(wav.Length - 44).CopyTo(wav, 40);
+            return wav;
         }
 
         /// <summary>Starts aplay on the WAV bytes; the returned process ends when the sound has played.</summary>

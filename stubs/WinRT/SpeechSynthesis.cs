@@ -33,14 +33,7 @@ namespace Windows.Media.SpeechSynthesis
 
         public Task<SpeechSynthesisStream> SynthesizeTextToStreamAsync(string text)
         {
-            return Task.Run(() =>
-            {
-                var wav = EspeakNg.Synthesize(text, Voice?.Id);
-                // espeak-ng streams with open-ended sizes; a finished WAV carries its real ones.
-                BitConverter.GetBytes(wav.Length - 8).CopyTo(wav, 4);
-                BitConverter.GetBytes(wav.Length - 44).CopyTo(wav, 40);
-                return new SpeechSynthesisStream(wav);
-            });
+            return Task.Run(() => new SpeechSynthesisStream(EspeakNg.Synthesize(text, Voice?.Id)));
         }
     }
 }
