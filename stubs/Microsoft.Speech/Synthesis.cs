@@ -53,7 +53,7 @@ namespace Microsoft.Speech.Synthesis
         public void SelectVoice(string name)
         {
             voice = GetInstalledVoices().FirstOrDefault(v => v.VoiceInfo.Name == name)
-                ?? throw new ArgumentException("Cannot set voice. No matching voice is installed or the voice was disabled.");
+                ?? throw new ArgumentException("No installed voice is named " + name);
         }
 
         /// <summary>The only output here is ALSA's default device.</summary>

@@ -99,26 +99,28 @@ public class JobTests : IDisposable
 	}
 
 	[Fact]
-	public void E8_PageLinksOpenTheMediaPagePlayMp3sGoOutAndBackWalksHistory()
+	public void E8_PageLinksOpenTheMediaPageMp3sShowTheControllerGoOutAndBackWalksHistory()
 	{
 		var s = Run("tap 1", "tap 1", "tap 2", "link file:///android_asset/Data/Lex/literatur/faust.html", "back",
-			"link rpc:media/goethe.html", "link file:///android_asset/Data/Lex/media/silence.mp3", "pause", "touch",
+			"link rpc:media/goethe.html", "link file:///android_asset/Data/Lex/media/silence.mp3", "play", "pause", "touch",
 			"back", "back", "back", "tap 2", "tap 3", "link http://example.org/");
 		Assert.Contains("== LexPageActivity: Faust ==", s[4]);
 		Assert.Contains("== LexPageActivity: Goethe ==", s[5]);
 		Assert.Contains("== MediaPageActivity: Goethe ==\npage: file:///android_asset/Data/Lex/media/goethe.html", s[6]);
-		Assert.Matches("media: playing [0-9]+/[1-9][0-9]* ms, controller shown", s[7]);
-		Assert.Matches("media: paused [0-9]+/[0-9]+ ms, controller shown", s[8]);
-		Assert.Contains("controller hidden", s[9]);
-		Assert.Contains("VIEW intent: http://example.org/\n== LexPageActivity: Hörspiel", s[15]);
+		Assert.Matches("media: paused 0/[1-9][0-9]* ms, controller shown", s[7]);
+		Assert.Matches("media: playing [0-9]+/[1-9][0-9]* ms, controller shown", s[8]);
+		Assert.Matches("media: paused [0-9]+/[0-9]+ ms, controller shown", s[9]);
+		Assert.Contains("controller hidden", s[10]);
+		Assert.Contains("VIEW intent: http://example.org/\n== LexPageActivity: Hörspiel", s[16]);
 	}
 
 	[Fact]
 	public void E9_MediaPageReportsGrowingPlayPositions()
 	{
 		var s = Run("tap 1", "tap 1", "tap 2", "link rpc:media/goethe.html",
-			"link rpc:play?url=file:///android_asset/Data/Lex/media/silence.mp3", "wait 700");
-		var times = Regex.Matches(s[6], @"script: javascript:Player_SetCurrentTime\((\d+)\);").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
+			"link rpc:play?url=file:///android_asset/Data/Lex/media/silence.mp3", "play", "wait 600");
+		Assert.Matches("media: paused 0/[1-9][0-9]* ms, controller shown", s[5]);
+		var times = Regex.Matches(s[7], @"script: javascript:Player_SetCurrentTime\((\d+)\);").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
 		Assert.True(times.Count >= 2 && times.Zip(times.Skip(1), (a, b) => a < b).All(x => x), string.Join(",", times));
 	}
 }

@@ -314,8 +314,8 @@ namespace CALLANIX.UI
 		}
 		
 		/// <summary>
-		/// Replaces any current player with a new one for the given asset file, starts it and
-		/// shows the controls with no timeout (Show(0)).
+		/// Replaces any current player with a new one for the given asset file and shows the
+		/// controls with no timeout (Show(0)).
 		/// </summary>
 		private void CreatePlayer(String fileName)
 		{
@@ -338,7 +338,6 @@ namespace CALLANIX.UI
 				mediaPlayer = new MediaPlayer ();
 				mediaPlayer.SetDataSource(fd.FileDescriptor, fd.StartOffset, fd.Length);
 				mediaPlayer.Prepare ();
-				mediaPlayer.Start ();
 				mediaController.SetMediaPlayer(this);
 				mediaController.Show(0);
 				
