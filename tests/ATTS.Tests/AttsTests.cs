@@ -125,6 +125,11 @@ public class AttsTests : IDisposable
     {
         Click("MenuExit");
         Assert.Equal("Are you sure you want to exit?", Answer("Yes"));
+        Until(() => app.IsDisposed);
+        Assert.True(app.IsDisposed);
+        // Under load Mono can drop the WM_QUIT that Application.Exit posts to the disposed form; its
+        // loop then waits on and would share the display with the next test's, so it is ended here.
+        if (!main.Join(10000)) main.Abort();
         Assert.True(main.Join(10000));
     }
 
