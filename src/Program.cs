@@ -18,11 +18,11 @@ class Program
         string file = "";
         int maxSeconds = 0;
 
-        // Each option consumes the next argument, and an option given last throws
-        // IndexOutOfRangeException outside the try. Unknown options are ignored.
+        // Each option consumes the next argument, so an option given last is ignored, as are
+        // unknown options.
         for (int i = 0; i < args.Length; i++)
         {
-            switch (args[i].ToLower())
+            switch (i + 1 < args.Length ? args[i].ToLower() : "")
             {
                 case "--engine": engine = args[++i].ToLower(); break;
                 case "--voice": voice = args[++i]; break;
@@ -82,7 +82,12 @@ class Program
             // count includes the WAV header, and maxSeconds above about 67000 overflows int.
             int maxBytes = 32000 * maxSeconds;
             if (bytes.Length > maxBytes)
+            {
                 Array.Resize(ref bytes, maxBytes);
+                // The 44-byte header's RIFF and data sizes follow the cut.
+                BitConverter.GetBytes(maxBytes - 8).CopyTo(bytes, 4);
+                BitConverter.GetBytes(maxBytes - 44).CopyTo(bytes, 40);
+            }
         }
 
         // Save/play file (we'll just write a WAV temp for reliability)
@@ -94,19 +99,27 @@ class Program
         else
         {
             // The ".wav" suffix goes on a new name, so the zero-length file made by
-            // GetTempFileName is left behind.
-            var tempFile = Path.GetTempFileName() + ".wav";
+            // GetTempFileName is deleted.
+            var emptyFile = Path.GetTempFileName();
+            var tempFile = emptyFile + ".wav";
+            File.Delete(emptyFile);
             // The file stream is closed before SoundPlayer opens the same path.
             using (var fs = new FileStream(tempFile, FileMode.Create, FileAccess.Write))
             {
                 await fs.WriteAsync(bytes, 0, bytes.Length);
             }
             // Play
-            using (var player = new SoundPlayer(tempFile))
+            try
             {
-                player.PlaySync();
+                using (var player = new SoundPlayer(tempFile))
+                {
+                    player.PlaySync();
+                }
             }
-            File.Delete(tempFile);
+            finally
+            {
+                File.Delete(tempFile);
+            }
         }
     }
 }

@@ -240,14 +240,14 @@ namespace CALLANIX
                                 }
                                 var audioConfig = AudioConfig.FromWavFileOutput(foldername + "/" + subfolder + "/" + file + ".wav");
                                 var synthesizer = new SpeechSynthesizer(config, audioConfig);
-                                synthesizer.SpeakTextAsync(texttoconver);
+                                synthesizer.SpeakTextAsync(texttoconver).ContinueWith(t => { synthesizer.Dispose(); audioConfig.Dispose(); });
                             }
                             else
                             {
                                 string file = filename;
                                 var audioConfig = AudioConfig.FromWavFileOutput(foldername + "/" + file + ".wav");
                                 var synthesizer = new SpeechSynthesizer(config, audioConfig);
-                                synthesizer.SpeakTextAsync(texttoconver);
+                                synthesizer.SpeakTextAsync(texttoconver).ContinueWith(t => { synthesizer.Dispose(); audioConfig.Dispose(); });
                             }
                         }
                         Application.DoEvents();
@@ -396,7 +396,7 @@ namespace CALLANIX
                                 break;
                         }
                         SpeechSynthesizer synthesizer = new SpeechSynthesizer(config, audioconfig);
-                        synthesizer.SpeakTextAsync(texttoSpeech.Text);
+                        synthesizer.SpeakTextAsync(texttoSpeech.Text).ContinueWith(t => { synthesizer.Dispose(); audioconfig.Dispose(); });
                     }
                 }
             }
@@ -477,10 +477,11 @@ namespace CALLANIX
                 {
                     File.Delete("data/config.txt");
                 }
-                sw = File.AppendText("data/config.txt");
-                sw.WriteLine(DataGridView.SelectedRows[0].Index);
-                sw.WriteLine(ComboAudioFormat.Text);
-                sw.Close();
+                using (sw = File.AppendText("data/config.txt"))
+                {
+                    sw.WriteLine(DataGridView.SelectedRows[0].Index);
+                    sw.WriteLine(ComboAudioFormat.Text);
+                }
             }
             catch (Exception error)
             {

@@ -59,8 +59,8 @@ namespace CALLANIX
         }
         public static double synthVolume(double newVol) 
         {
-            // Both ends are excluded, so 0 and 100 leave the volume unchanged.
-            if (newVol > 0 && newVol < 100)
+            // Both ends are included, so 0 mutes and 100 is full volume.
+            if (newVol >= 0 && newVol <= 100)
             {
                 synth.Volume = (int)newVol;
             }

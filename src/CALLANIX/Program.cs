@@ -37,7 +37,7 @@ namespace Callanix
             if (voices != null && voices.Count > 0)
             {
                 // Determine the first voice that matches our current culture
-                voice = voices.Where(x => x.VoiceInfo.Culture == CultureInfo.CurrentUICulture).FirstOrDefault();
+                voice = voices.Where(x => x.VoiceInfo.Culture.Equals(CultureInfo.CurrentUICulture)).FirstOrDefault();
 
                 // If we didn't find one, fallback to the first voice in the collection
                 if (voice == null)

@@ -61,9 +61,14 @@ namespace Garrivel
 			if(String.IsNullOrWhiteSpace (id))
 				return;
 			
-			// id and text are placed inside single-quoted JavaScript strings, so a quote in either
-			// breaks the script.
-			LoadUrl (String.Format ("javascript:(function(){{var elem = document.getElementById('{0}'); if (elem) elem.innerHTML = '{1}';}})();", id, text));
+			// id and text are placed inside single-quoted JavaScript strings, so both are escaped.
+			LoadUrl (String.Format ("javascript:(function(){{var elem = document.getElementById('{0}'); if (elem) elem.innerHTML = '{1}';}})();", EscapeJs (id), EscapeJs (text)));
+		}
+
+		static String EscapeJs(String value)
+		{
+			return (value ?? String.Empty).Replace ("\\", "\\\\").Replace ("'", "\\'").Replace ("\r", "\\r").Replace ("\n", "\\n")
+				.Replace ("\u2028", "\\u2028").Replace ("\u2029", "\\u2029");
 		}
 
 		public void ExecuteJavascript (String text)

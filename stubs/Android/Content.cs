@@ -244,6 +244,9 @@ namespace Android.Content.Res
 		public Java.IO.FileDescriptor FileDescriptor { get; internal set; }
 		public long StartOffset { get; internal set; }
 		public long Length { get; internal set; }
+
+		/// <summary>Nothing is held open: the descriptor here is only the asset's path.</summary>
+		public void Close() { }
 	}
 }
 

@@ -53,7 +53,7 @@ namespace Android.Webkit
 		public void SetWebChromeClient(WebChromeClient client) { chrome = client; }
 
 		/// <summary>javascript: URLs are kept on the current page; others load later from the main queue.</summary>
-		public void LoadUrl(string url)
+		public virtual void LoadUrl(string url)
 		{
 			if (url.StartsWith("javascript:"))
 			{
@@ -123,7 +123,7 @@ namespace Android.Media
 	/// <summary>Keeps the play position in real time; the duration is counted from the mp3's frames.</summary>
 	public class MediaPlayer : Java.Lang.Object
 	{
-		enum State { Idle, Initialized, Prepared, Started, Paused, Stopped, Completed }
+		enum State { Idle, Initialized, Prepared, Started, Paused, Stopped, Completed, End }
 
 		State state;
 		string file;
@@ -164,6 +164,12 @@ namespace Android.Media
 			Require(State.Prepared, State.Started, State.Paused, State.Stopped, State.Completed);
 			position = 0;
 			state = State.Stopped;
+		}
+
+		/// <summary>A released player allows no further call.</summary>
+		public void Release()
+		{
+			state = State.End;
 		}
 
 		public void SeekTo(int msec)

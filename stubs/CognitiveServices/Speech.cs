@@ -1,6 +1,7 @@
 // Stand-in for Microsoft.CognitiveServices.Speech: its cloud service can't be reached, so the
 // text is spoken by espeak-ng in the language the voice name starts with (es-MX-DaliaNeural
-// speaks Spanish). Without an AudioConfig the sound goes to the default audio device.
+// speaks Spanish). Without an AudioConfig the sound goes to the default audio device; a WAV file
+// output is finished (its header's sizes written) only when it is disposed.
 using System;
 using System.IO;
 using System.Linq;
@@ -36,7 +37,7 @@ namespace Microsoft.CognitiveServices.Speech
         }
     }
 
-    public class SpeechSynthesizer
+    public class SpeechSynthesizer : IDisposable
     {
         readonly SpeechConfig config;
         readonly AudioConfig audio;
@@ -60,8 +61,14 @@ namespace Microsoft.CognitiveServices.Speech
                 if (audio == null)
                     EspeakNg.Play(wav);
                 else
-                    File.WriteAllBytes(audio.File, wav);
+                    audio.Write(wav, format.ToString().StartsWith("Riff"));
             });
+        }
+
+        /// <summary>Closes the audio output, which finishes its file.</summary>
+        public void Dispose()
+        {
+            audio?.Dispose();
         }
 
         // "es-MX-DaliaNeural" gives espeak-ng's "es-mx" where installed, else "es".
@@ -106,13 +113,41 @@ namespace Microsoft.CognitiveServices.Speech
 
 namespace Microsoft.CognitiveServices.Speech.Audio
 {
-    public class AudioConfig
+    public class AudioConfig : IDisposable
     {
-        internal string File;
+        string file;
+        FileStream output;
+        bool riff;
 
         public static AudioConfig FromWavFileOutput(string filename)
         {
-            return new AudioConfig { File = filename };
+            return new AudioConfig { file = filename };
+        }
+
+        // Written as it comes, so a RIFF header's sizes stay 0 until Dispose.
+        internal void Write(byte[] wav, bool riff)
+        {
+            this.riff = riff;
+            if (riff) { Array.Clear(wav, 4, 4); Array.Clear(wav, 40, 4); }
+            output = output ?? new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
+            output.Write(wav, 0, wav.Length);
+            output.Flush();
+        }
+
+        public void Dispose()
+        {
+            if (output == null) return;
+            if (riff)
+            {
+                var w = new BinaryWriter(output);
+                output.Position = 4;
+                w.Write((int)output.Length - 8);
+                output.Position = 40;
+                w.Write((int)output.Length - 44);
+                w.Flush();
+            }
+            output.Dispose();
+            output = null;
         }
     }
 }

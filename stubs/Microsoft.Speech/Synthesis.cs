@@ -43,8 +43,6 @@ namespace Microsoft.Speech.Synthesis
                 CultureInfo culture;
                 try { culture = CultureInfo.CreateSpecificCulture(v.Language); }
                 catch (Exception) { continue; } // unknown to .NET (Mono may also throw NotImplementedException)
-                // The UI culture's own instance, so that callers comparing references find it.
-                if (culture.Name == CultureInfo.CurrentUICulture.Name) culture = CultureInfo.CurrentUICulture;
                 list.Add(new InstalledVoice { VoiceInfo = new VoiceInfo { Name = v.Name, Culture = culture, Identifier = v.Identifier } });
             }
             return new ReadOnlyCollection<InstalledVoice>(list);

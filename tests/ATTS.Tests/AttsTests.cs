@@ -221,7 +221,10 @@ public class AttsTests : IDisposable
         Choose(dir + "/rec");
         Assert.Equal("Process of converting Text to Speech has finished successfully", Answer());
         foreach (var f in new[] { "one", "two", "a/b" })
-            Assert.True(new FileInfo(dir + "/rec/" + f + ".wav").Length > 20000, f);
+        {
+            var wav = File.ReadAllBytes(dir + "/rec/" + f + ".wav");
+            Assert.True(wav.Length > 20000 && BitConverter.ToInt32(wav, 4) == wav.Length - 8, f);
+        }
         Exit();
     }
 

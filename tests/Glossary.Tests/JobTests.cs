@@ -117,10 +117,10 @@ public class JobTests : IDisposable
 	[Fact]
 	public void E9_MediaPageReportsGrowingPlayPositions()
 	{
-		var s = Run("tap 1", "tap 1", "tap 2", "link rpc:media/goethe.html",
-			"link rpc:play?url=file:///android_asset/Data/Lex/media/silence.mp3", "play", "wait 600");
-		Assert.Matches("media: paused 0/[1-9][0-9]* ms, controller shown", s[5]);
-		var times = Regex.Matches(s[7], @"script: javascript:Player_SetCurrentTime\((\d+)\);").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
-		Assert.True(times.Count >= 2 && times.Zip(times.Skip(1), (a, b) => a < b).All(x => x), string.Join(",", times));
+		var play = "link rpc:play?url=file:///android_asset/Data/Lex/media/silence.mp3";
+		var s = Run("tap 1", "tap 1", "tap 2", "link rpc:media/goethe.html", play, play, "play", "wait 600");
+		Assert.Matches("media: paused 0/[1-9][0-9]* ms, controller shown", s[6]);
+		var times = Regex.Matches(s[8], @"script: javascript:Player_SetCurrentTime\((\d+)\);").Cast<Match>().Select(m => int.Parse(m.Groups[1].Value)).ToList();
+		Assert.True(times.Count >= 2 && times.Zip(times.Skip(1), (a, b) => b - a > 200).All(x => x), string.Join(",", times));
 	}
 }

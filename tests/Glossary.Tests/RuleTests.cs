@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Android.App;
 using Android.Content;
 using CALLANIX.UI;
@@ -17,13 +18,13 @@ public class RuleTests
 {
 	readonly AndroidDevice.Device dev;
 
-	// Test preferences, a data model read anew.
+	// Test preferences, and a data model not yet read, as at the app's start.
 	public RuleTests()
 	{
 		Environment.SetEnvironmentVariable("DEVICE_DATA", Path.Combine(Path.GetTempPath(), "glossary-rules"));
 		dev = new AndroidDevice.Device(typeof(DataModel).Assembly.Location, TextWriter.Null);
-		DataModel.CurrentDataSource = null;
-		Assert.NotNull(DataModel.CurrentDataSource);
+		foreach (var name in new[] { "currentDataSource", "dataSources", "favorites" })
+			typeof(DataModel).GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
 	[Fact]
@@ -35,6 +36,15 @@ public class RuleTests
 		DataModel.Favorites.RemoveAt(0);
 		Assert.Equal(1, prefs.GetInt("Count", 0));
 		Assert.Equal("literatur/faust.html", prefs.GetString("Slot0", null));
+	}
+
+	[Fact]
+	public void CurrentIndexReadFirstKeepsTheModel()
+	{
+		var favorites = DataModel.Favorites;
+		var sources = DataModel.DataSources;
+		Assert.Same(sources[0], DataModel.CurrentDataSource);
+		Assert.Same(favorites, DataModel.Favorites);
 	}
 
 	static Android.Net.Uri Uri(string path) { return Android.Net.Uri.Parse("content://callanix.ui.search/" + path); }
@@ -118,6 +128,21 @@ public class RuleTests
 		Assert.Equal("Info", view.Title);
 		Assert.StartsWith(url, view.Url);
 		Assert.Equal(asData, view.Url.Contains("stamp="));
+	}
+
+	class ScriptView : GarrivelWebView
+	{
+		public string Script;
+		public ScriptView() : base(Application.Context, null) { }
+		public override void LoadUrl(string url) { Script = url; }
+	}
+
+	[Fact]
+	public void InnerHtmlEscapesQuotesBackslashesAndLineBreaks()
+	{
+		var view = new ScriptView();
+		view.SetInnerHtml("version", "Goethe's \\ \"Faust\"\r\nTeil 2");
+		Assert.Equal("javascript:(function(){var elem = document.getElementById('version'); if (elem) elem.innerHTML = 'Goethe\\'s \\\\ \"Faust\"\\r\\nTeil 2';})();", view.Script);
 	}
 
 	[Theory]

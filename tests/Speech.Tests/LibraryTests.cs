@@ -70,7 +70,7 @@ namespace Speech.Tests
         }
 
         [Theory]
-        [InlineData(10, 0, 0, true)]
+        [InlineData(10, 101, 0, true)]
         [InlineData(-10, 100, 1, true)]
         [InlineData(9.5, 0, 0, false)]
         [InlineData(0, 99, 0, false)]

@@ -76,11 +76,7 @@ namespace CALLANIX.UI
 			{
 				if (currentDataSource == null)
 				{
-					Initialize();
-					// Initialize runs again even if DataSources was already read, replacing the
-					// collection and the favorites object; event handlers attached to the old
-					// favorites stop firing.
-					currentDataSource = dataSources[0];
+					currentDataSource = DataSources[0];
 				}
 				return currentDataSource;
 			}

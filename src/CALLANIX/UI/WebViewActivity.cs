@@ -196,7 +196,7 @@ namespace CALLANIX.UI
 		
 		/// <summary>
 		/// Stopping puts the player in the stopped state, which OnRestart reverses with Prepare
-		/// before playback can resume.
+		/// before playback can resume; OnRestart also starts the timer again.
 		/// </summary>
 		protected override void OnPause ()
 		{
@@ -212,6 +212,8 @@ namespace CALLANIX.UI
 			base.OnRestart ();
 			if(mediaPlayer != null)
 				mediaPlayer.Prepare ();
+			if (mediaPlayerTimer != null)
+				mediaPlayerTimer.Start ();
 		}
 		
 		protected virtual void OnPageFinished(String url)
@@ -335,8 +337,11 @@ namespace CALLANIX.UI
 				// OpenFd only works on assets stored uncompressed in the package.
 				var fd = Assets.OpenFd(fileName);
 				
+				if(mediaPlayer != null)
+					mediaPlayer.Release ();
 				mediaPlayer = new MediaPlayer ();
 				mediaPlayer.SetDataSource(fd.FileDescriptor, fd.StartOffset, fd.Length);
+				fd.Close ();
 				mediaPlayer.Prepare ();
 				mediaController.SetMediaPlayer(this);
 				mediaController.Show(0);
@@ -346,7 +351,7 @@ namespace CALLANIX.UI
 			catch(Exception e)
 			{
 				// A failed open is only logged; the previous player has already been stopped by
-				// then.
+				// then, and is released only when a new file opens.
 				System.Console.WriteLine ("Could not open {0} due to {1}", fileName, e.GetType());
 			}
 		}
