@@ -116,38 +116,27 @@ namespace Microsoft.CognitiveServices.Speech.Audio
     public class AudioConfig : IDisposable
     {
         string file;
-        FileStream output;
-        bool riff;
+        byte[] finished;    // the whole WAV as Convert made it, written out by Dispose
 
         public static AudioConfig FromWavFileOutput(string filename)
         {
             return new AudioConfig { file = filename };
         }
 
-        // Written as it comes, so a RIFF header's sizes stay 0 until Dispose.
+        // Until Dispose the file holds the sound with a RIFF header's sizes still 0, as a file being
+        // written does.
         internal void Write(byte[] wav, bool riff)
         {
-            this.riff = riff;
-            if (riff) { Array.Clear(wav, 4, 4); Array.Clear(wav, 40, 4); }
-            output = output ?? new FileStream(file, FileMode.Create, FileAccess.Write, FileShare.ReadWrite);
-            output.Write(wav, 0, wav.Length);
-            output.Flush();
+            finished = wav;
+            var written = (byte[])wav.Clone();
+            if (riff) { Array.Clear(written, 4, 4); Array.Clear(written, 40, 4); }
+            File.WriteAllBytes(file, written);
         }
 
         public void Dispose()
         {
-            if (output == null) return;
-            if (riff)
-            {
-                var w = new BinaryWriter(output);
-                output.Position = 4;
-                w.Write((int)output.Length - 8);
-                output.Position = 40;
-                w.Write((int)output.Length - 44);
-                w.Flush();
-            }
-            output.Dispose();
-            output = null;
+            if (finished != null) File.WriteAllBytes(file, finished);
+            finished = null;
         }
     }
 }
