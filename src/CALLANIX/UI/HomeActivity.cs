@@ -22,7 +22,7 @@ namespace CALLANIX.UI
 		{
 			base.OnCreate (bundle);
 
-			SetContentView(2130903041);
+			SetContentView(Resource.Layout.Home);
 			Title = GetString(Resource.String.AppTitle);
 			
 			modules = new List<ModuleInfo>();
