@@ -107,8 +107,7 @@ namespace CALLANIX
                 // The handler stops when SelectedVoice still equals this placeholder text.
                 if (Globals.SelectedVoice == "Select Voice")
                 {
-                    string errormessage = "Please, Select Voice";
-                    MessageBox.Show(errormessage);
+                    MessageBox.Show("Please, Select Voice");
                     return;
                 }
                 // Empty text and any text containing "[" are skipped without a message.
@@ -168,8 +167,7 @@ namespace CALLANIX
             {
                 if (Globals.SelectedVoice == "Select Voice")
                 {
-                    string errormessage = "Please, Select Voice";
-                    MessageBox.Show(errormessage);
+                    MessageBox.Show("Please, Select Voice");
                     return;
                 }
                 var Key = Globals.AzureKey; //microsoft key
@@ -353,8 +351,7 @@ namespace CALLANIX
                     // The voice is checked only after a file name has been chosen.
                     if (Globals.SelectedVoice == "Select Voice")
                     {
-                        string errormessage = "Please, Select Voice";
-                        MessageBox.Show(errormessage);
+                        MessageBox.Show("Please, Select Voice");
                         return;
                     }
                     var Key = Globals.AzureKey; //microsoft key

@@ -25,8 +25,7 @@ namespace CALLANIX
         {
             // Casts the SynthesizerState enum, so callers get 0 for Ready, 1 for Speaking and 2
             // for Paused.
-            double ready = (double)synth.State;
-            return ready;
+            return (double)synth.State;
         }
         public static void CALLANIXInit()
         {
