@@ -57,11 +57,13 @@ namespace Microsoft.CognitiveServices.Speech
             var format = config.Format;
             return Task.Run(() =>
             {
-                var wav = Convert(EspeakNg.Synthesize(text, EspeakVoice(voice)), format, audio == null);
+                // Riff formats, and sound for the device, get a WAV header; Raw formats none.
+                var header = audio == null || format.ToString().StartsWith("Riff");
+                var wav = Convert(EspeakNg.Synthesize(text, EspeakVoice(voice)), format, header);
                 if (audio == null)
                     EspeakNg.Play(wav);
                 else
-                    audio.Write(wav, format.ToString().StartsWith("Riff"));
+                    audio.Write(wav, header);
             });
         }
 
@@ -80,16 +82,16 @@ namespace Microsoft.CognitiveServices.Speech
             return langs.Contains(full) ? full : langs.Contains(parts[0]) ? parts[0] : null;
         }
 
-        // Resamples espeak-ng's 16-bit mono WAV to the format's rate; Riff formats (and sound
-        // for the device) get a WAV header with the true sizes, Raw formats none.
-        static byte[] Convert(byte[] wav, SpeechSynthesisOutputFormat format, bool riff)
+        // Resamples espeak-ng's 16-bit mono WAV to the format's rate, with a WAV header of the
+        // true sizes when asked for one.
+        static byte[] Convert(byte[] wav, SpeechSynthesisOutputFormat format, bool header)
         {
             var name = format.ToString();
             int rate = int.Parse(Regex.Match(name, @"\d+").Value) * 1000, src = BitConverter.ToInt32(wav, 24);
             int n = (int)((wav.Length - 44L) / 2 * rate / src);
             var ms = new MemoryStream();
             var w = new BinaryWriter(ms);
-            if (riff || name.StartsWith("Riff"))
+            if (header)
             {
                 w.Write(Encoding.ASCII.GetBytes("RIFF"));
                 w.Write(36 + n * 2);
@@ -125,11 +127,11 @@ namespace Microsoft.CognitiveServices.Speech.Audio
 
         // Until Dispose the file holds the sound with a RIFF header's sizes still 0, as a file being
         // written does.
-        internal void Write(byte[] wav, bool riff)
+        internal void Write(byte[] wav, bool header)
         {
             finished = wav;
             var written = (byte[])wav.Clone();
-            if (riff) { Array.Clear(written, 4, 4); Array.Clear(written, 40, 4); }
+            if (header) { Array.Clear(written, 4, 4); Array.Clear(written, 40, 4); }
             File.WriteAllBytes(file, written);
         }
 
